@@ -1,0 +1,155 @@
+[System.Serializable]
+public class menuscript2 : UnityEngine.MonoBehaviour {
+    public UnityEngine.Material frenmaterial;
+    public UnityEngine.GameObject araba;
+    public UnityEngine.GUISkin guiSkin;
+    public UnityEngine.GUISkin guiSkin2;
+    public UnityEngine.GameObject kup;
+    public UnityEngine.Texture kilit;
+    public UnityEngine.Texture yildiz;
+    public UnityEngine.Texture otobus;
+    public UnityEngine.Texture clio;
+    public UnityEngine.Texture lambo;
+    public UnityEngine.Texture camaro;
+    private bool reklamacilsin;
+    public UnityEngine.Texture reklam;
+    public UnityEngine.Texture carpi;
+    private int kaciacmali;
+    private bool camaroacikmi;
+    private bool lamboacikmi;
+    private bool otobusacikmi;
+    private int hangimenu;
+    private CarControl script;
+    private int kacacik;
+    private int bikere;
+    public menuscript2() {
+        reklamacilsin = true;
+        hangimenu = 6;
+        kacacik = 1;
+    }
+    public virtual void Start() {
+        frenmaterial.SetFloat("_Intensity", 5f);
+        script = (CarControl)this.GetComponent("CarControl");
+        script.gaz(true);
+        if (PreviewLabs.PlayerPrefs.HasKey("kacacik")) {
+            kacacik = PreviewLabs.PlayerPrefs.GetInt("kacacik");
+            PreviewLabs.PlayerPrefs.Flush();
+        }
+        if (kacacik >= 19) {
+            camaroacikmi = true;
+            lamboacikmi = true;
+            otobusacikmi = true;
+        } else if (kacacik >= 13) {
+            camaroacikmi = true;
+            lamboacikmi = true;
+        } else if (kacacik >= 7) {
+            camaroacikmi = true;
+        }
+    }
+    public virtual void Update() {
+        if (UnityEngine.Input.GetKey(UnityEngine.KeyCode.Escape)) {
+            if (bikere == 0) {
+                if (hangimenu == 1) hangimenu = 3; else hangimenu = 1;
+                bikere = 1;
+            }
+        } else {
+            bikere = 0;
+        }
+        if (UnityEngine.Input.touchCount != 0) {
+            for (int index = 0; index < UnityEngine.Input.touchCount; index++) {
+                UnityEngine.Touch touch = UnityEngine.Input.touches[index];
+                if (touch.phase == UnityEngine.TouchPhase.Began && hangimenu == 0) hangimenu = 1;
+            }
+        }
+    }
+    public virtual void OnGUI() {
+        UnityEngine.GUI.skin = guiSkin;
+        int width = UnityEngine.Screen.width;
+        int height = UnityEngine.Screen.height;
+        if (hangimenu == 0) UnityEngine.GUI.Label(new UnityEngine.Rect((float)0, (float)(height / 5), (float)width, (float)(height / 5)), "Tap to Play"); else if (hangimenu == 1) {
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(width / 50), (float)(height / 20 * 11), (float)(width / 8 * 3), (float)(height / 10)), "QUICK RACE")) hangimenu = 4;
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(width / 50), (float)(height / 20 * 14), (float)(width / 8 * 3), (float)(height / 10)), "CAMPAIGN")) hangimenu = 2;
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(width / 50), (float)(height / 20 * 17), (float)(width / 8 * 3), (float)(height / 10)), "RATE")) UnityEngine.Application.OpenURL("market://details?id=com.example.speedtrafficracer");
+        } else {
+            int column, row;
+            System.Diagnostics.ProcessThreadCollection threads;
+            System.Diagnostics.ProcessThread thread;
+            System.Collections.IEnumerator enumerator;
+            if (hangimenu == 2) {
+                column = 1;
+                for (; column < 7; column++) {
+                    row = 1;
+                    for (; row < 6; row++) {
+                        if (column + (row - 1) * 6 <= kacacik) {
+                            if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(width / 19 * column + width / 19 * 2 * (column - 1)), (float)(height / 16 * row + height / 16 * 2 * (row - 1) + height / 16), (float)(width / 19 * 2), (float)(height / 16 * 2)), (column + (row - 1) * 6).ToString())) {
+                                UnityEngine.Application.LoadLevel((column + (row - 1) * 6).ToString());
+                            }
+                        } else if (column + (row - 1) * 6 > kacacik) {
+                            if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(width / 19 * column + width / 19 * 2 * (column - 1)), (float)(height / 16 * row + height / 16 * 2 * (row - 1) + height / 16), (float)(width / 19 * 2), (float)(height / 16 * 2)), kilit)) {}
+                        }
+                    }
+                }
+            } else if (hangimenu == 3) {
+                if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(width / 50), (float)(height / 20 * 14), (float)(width / 8 * 3), (float)(height / 10)), yildiz)) UnityEngine.Application.OpenURL("market://details?id=com.example.speedtrafficracer");
+                if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(width / 50), (float)(height / 20 * 17), (float)(width / 8 * 3), (float)(height / 10)), "EXIT")) {
+                    threads = System.Diagnostics.Process.GetCurrentProcess().Threads;
+                    enumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(threads);
+                    while (enumerator.MoveNext()) {
+                        object current = enumerator.Current;
+                        if (!(current is System.Diagnostics.ProcessThread)) current = Boo.Lang.Runtime.RuntimeServices.Coerce(current, typeof(System.Diagnostics.ProcessThread));
+                        thread = (System.Diagnostics.ProcessThread)current;
+                        thread.Dispose();
+                        UnityScript.Lang.UnityRuntimeServices.Update(enumerator, thread);
+                    }
+                    System.Diagnostics.Process.GetCurrentProcess().Kill();
+                }
+            } else if (hangimenu == 4) {
+                if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)((width - height / 7 * 4) / 3), (float)(height / 7), (float)(height / 7 * 2), (float)(height / 7 * 2)), clio)) UnityEngine.Application.LoadLevel("clioquick");
+                if (camaroacikmi) {
+                    if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)((width - height / 7 * 4) / 3 * 2 + height / 7 * 2), (float)(height / 7), (float)(height / 7 * 2), (float)(height / 7 * 2)), camaro)) UnityEngine.Application.LoadLevel("camaroquick");
+                } else {
+                    if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)((width - height / 7 * 4) / 3 * 2 + height / 7 * 2), (float)(height / 7), (float)(height / 7 * 2), (float)(height / 7 * 2)), kilit)) {
+                        kaciacmali = 7;
+                        hangimenu = 5;
+                    }
+                    UnityEngine.GUI.Label(new UnityEngine.Rect((float)((width - height / 7 * 4) / 3 * 2 + height / 7 * 2), (float)(height / 7), (float)(height / 7 * 2), (float)(height / 7 * 2)), camaro);
+                }
+                if (lamboacikmi) {
+                    if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)((width - height / 7 * 4) / 3), (float)(height / 7 * 4), (float)(height / 7 * 2), (float)(height / 7 * 2)), lambo)) UnityEngine.Application.LoadLevel("lamboquick");
+                } else {
+                    if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)((width - height / 7 * 4) / 3), (float)(height / 7 * 4), (float)(height / 7 * 2), (float)(height / 7 * 2)), kilit)) {
+                        kaciacmali = 13;
+                        hangimenu = 5;
+                    }
+                    UnityEngine.GUI.Label(new UnityEngine.Rect((float)((width - height / 7 * 4) / 3), (float)(height / 7 * 4), (float)(height / 7 * 2), (float)(height / 7 * 2)), lambo);
+                }
+                if (otobusacikmi) {
+                    if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)((width - height / 7 * 4) / 3 * 2 + height / 7 * 2), (float)(height / 7 * 4), (float)(height / 7 * 2), (float)(height / 7 * 2)), otobus)) UnityEngine.Application.LoadLevel("otobusquick");
+                } else {
+                    if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)((width - height / 7 * 4) / 3 * 2 + height / 7 * 2), (float)(height / 7 * 4), (float)(height / 7 * 2), (float)(height / 7 * 2)), kilit)) {
+                        kaciacmali = 19;
+                        hangimenu = 5;
+                    }
+                    UnityEngine.GUI.Label(new UnityEngine.Rect((float)((width - height / 7 * 4) / 3 * 2 + height / 7 * 2), (float)(height / 7 * 4), (float)(height / 7 * 2), (float)(height / 7 * 2)), otobus);
+                }
+            }
+        }
+        if (hangimenu == 5) {
+            UnityEngine.GUI.Label(new UnityEngine.Rect((float)0, (float)(height / 5), (float)width, (float)(height / 5)), Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("UNLOCK  LEVEL  ", kaciacmali.ToString()), "  TO  PLAY"));
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(width / 16 * 5), (float)(height / 20 * 11), (float)(width / 8 * 3), (float)(height / 10)), "OK")) hangimenu = 2;
+        }
+        if (hangimenu == 6) {
+            UnityEngine.GUI.skin = guiSkin2;
+            UnityEngine.GUI.DrawTexture(new UnityEngine.Rect((float)0, (float)0, (float)(width / 8 * 7), (float)height), reklam, UnityEngine.ScaleMode.StretchToFill, true, 10f);
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)0, (float)0, (float)(width / 8 * 7), (float)height), string.Empty)) {
+                reklamacilsin = false;
+                UnityEngine.Application.OpenURL("market://details?id=com.example.busdrivingsimulator");
+            } else if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(width / 8 * 7), (float)(height - width / 8), (float)(width / 8), (float)(width / 8)), carpi)) {
+                reklamacilsin = false;
+                hangimenu = 0;
+            }
+        }
+    }
+    public virtual void Main() {
+    }
+}
