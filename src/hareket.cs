@@ -59,32 +59,32 @@ public class hareket : MonoBehaviour {
 
 			var dokulan= Input.touches[i];
 			if(dokulan.phase==TouchPhase.Began) {
-				if(dokulan.position.x <= Screen.width-Screen.height/60*17 && dokulan.position.x >= Screen.width-Screen.height/30 && dokulan.position.y<=Screen.height/30 && dokulan.position.y>=Screen.height/60*17){
+				if(dokulan.position.x > Screen.width-Screen.height/60*17 && dokulan.position.x < Screen.width-Screen.height/30 && dokulan.position.y>Screen.height/30 && dokulan.position.y<Screen.height/60*17){
 					script.gaz(true);
 					sayi=111;
 					continue;}
-				if(dokulan.position.x <= Screen.width-Screen.height/60*34  && dokulan.position.x >= Screen.width-Screen.height/60*19 && dokulan.position.y<=Screen.height/30 && dokulan.position.y>=Screen.height/60*17){
+				if(dokulan.position.x > Screen.width-Screen.height/60*34  && dokulan.position.x < Screen.width-Screen.height/60*19 && dokulan.position.y>Screen.height/30 && dokulan.position.y<Screen.height/60*17){
 					script.fren(true);
 					frenmaterial.SetFloat("_Intensity",5f);
 					sayi=222;
 					continue;}
-				if(dokulan.position.x <= Screen.width-Screen.height/120*19 && dokulan.position.x >= Screen.width-Screen.height/30 && dokulan.position.y<=Screen.height-Screen.height/120*19 && dokulan.position.y >= Screen.height-Screen.height/30){
+				if(dokulan.position.x > Screen.width-Screen.height/120*19 && dokulan.position.x < Screen.width-Screen.height/30 && dokulan.position.y>Screen.height-Screen.height/120*19 && dokulan.position.y < Screen.height-Screen.height/30){
 					pausemi=true;
 					continue;}
-				if(dokulan.position.x <= Screen.width-Screen.height/120*38  && dokulan.position.x >= Screen.width-Screen.height/120*23 && dokulan.position.y<=Screen.height-Screen.height/120*19 && dokulan.position.y >= Screen.height-Screen.height/30){
+				if(dokulan.position.x > Screen.width-Screen.height/120*38  && dokulan.position.x < Screen.width-Screen.height/120*23 && dokulan.position.y>Screen.height-Screen.height/120*19 && dokulan.position.y < Screen.height-Screen.height/30){
 					if(hangikamera==0){diskamera.active=false;ickamera.active=true;hangikamera=1;AdmobAd.Instance().ShowBannerAd();}
 					else{diskamera.active=true;ickamera.active=false;hangikamera=0;AdmobAd.Instance().HideBannerAd();}
 				}
 			}
 			if(dokulan.phase == TouchPhase.Moved){
-				if(dokulan.position.x <= Screen.width-Screen.height/60*17 && dokulan.position.x >= Screen.width-Screen.height/30 && dokulan.position.y<=Screen.height/30 && dokulan.position.y>=Screen.height/60*17){
+				if(dokulan.position.x > Screen.width-Screen.height/60*17 && dokulan.position.x < Screen.width-Screen.height/30 && dokulan.position.y>Screen.height/30 && dokulan.position.y<Screen.height/60*17){
 					script.gaz(true);
 					sayi=111;
 					script.fren(false);
 					frenmaterial.SetFloat("_Intensity",0);
 					continue;
 				}
-				if(dokulan.position.x <= Screen.width-Screen.height/60*34  && dokulan.position.x >= Screen.width-Screen.height/60*19 && dokulan.position.y<=Screen.height/30 && dokulan.position.y>=Screen.height/60*17){
+				if(dokulan.position.x > Screen.width-Screen.height/60*34  && dokulan.position.x < Screen.width-Screen.height/60*19 && dokulan.position.y>Screen.height/30 && dokulan.position.y<Screen.height/60*17){
 					script.gaz(false);
 					sayi=222;
 					script.fren(true);
@@ -97,13 +97,13 @@ public class hareket : MonoBehaviour {
 					frenmaterial.SetFloat("_Intensity",0);
 			}
 			if(dokulan.phase==TouchPhase.Ended){
-				if(dokulan.position.x <= Screen.width-Screen.height/60*17 && dokulan.position.x >= Screen.width-Screen.height/30 && dokulan.position.y<=Screen.height/30 && dokulan.position.y>=Screen.height/60*17){
+				if(dokulan.position.x > Screen.width-Screen.height/60*17 && dokulan.position.x < Screen.width-Screen.height/30 && dokulan.position.y>Screen.height/30 && dokulan.position.y<Screen.height/60*17){
 					script.gaz(false);
 					sayi=0;
 					continue;
 				
 				}
-				if(dokulan.position.x <= Screen.width-Screen.height/60*34  && dokulan.position.x >= Screen.width-Screen.height/60*19 && dokulan.position.y<=Screen.height/30 && dokulan.position.y>=Screen.height/60*17){
+				if(dokulan.position.x > Screen.width-Screen.height/60*34  && dokulan.position.x < Screen.width-Screen.height/60*19 && dokulan.position.y>Screen.height/30 && dokulan.position.y<Screen.height/60*17){
 					script.fren(false);
 					frenmaterial.SetFloat("_Intensity",0);
 					sayi=0;
