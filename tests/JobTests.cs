@@ -175,20 +175,17 @@ public class JobTests {
         Start(1, "1");
         Host.Do("down 1160 600");
         Host.Do("run 300");
-        var traffic = Traffic();
-        Assert.True(traffic.Length >= 3);
-        Assert.All(traffic, g => {
+        Assert.NotEmpty(Traffic());
+        Assert.All(Traffic(), g => {
             Assert.True(g.transform.position.z > Car.position.z - 20);
             Assert.Equal(g.transform.position.x < 0 ? -25 : 35, Velocity(g).z, 1);
             Assert.Equal(g.transform.position.x < 0 ? 180 : 0, g.transform.localEulerAngles.y);
         });
-        traffic[0].transform.position = new Vector3(4.5f, 1, Car.position.z - 21);
-        traffic[1].transform.position = new Vector3(4.5f, 1, Car.position.z + 255);
-        var early = new[] { UnityEngine.Object.Instantiate(Prefab(0), new Vector3(4.5f, 0, Car.position.z + 150), Quaternion.identity), UnityEngine.Object.Instantiate(Prefab(0), new Vector3(4.5f, 0, Car.position.z + 152), Quaternion.identity) };
-        var arrived = traffic[2];
-        arrived.transform.position = new Vector3(Car.position.x, arrived.transform.position.y, Car.position.z + 50);
+        GameObject Spawn(float x, float ahead) => UnityEngine.Object.Instantiate(Prefab(1), new Vector3(x, 0, Car.position.z + ahead), Quaternion.identity);
+        var gone = new[] { Spawn(4.5f, -21), Spawn(4.5f, 255), Spawn(4.5f, 150), Spawn(4.5f, 152) };
+        var arrived = Spawn(Car.position.x, 50);
         Host.Do("run 1");
-        Assert.Empty(traffic.Take(2).Concat(early).Intersect(Engine.objects));
+        Assert.Empty(gone.Intersect(Engine.objects));
         Host.Do("down 960 600");
         arrived.transform.position = Car.position;
         Host.Do("run 45");
