@@ -185,7 +185,7 @@ namespace UnityEngine {
 
         // Bodies move by their velocity; two boxes that begin to overlap both get OnCollisionEnter, and their bodies stop.
         internal static void Step(float step) {
-            foreach (var g in Engine.objects.ToArray()) {
+            foreach (var g in Engine.objects) {
                 var body = g.live ? (Rigidbody)g.GetComponent("Rigidbody") : null;
                 if (body != null) g.transform.position = new Vector3(g.transform.position.x + body.velocity.x * step, g.transform.position.y + body.velocity.y * step, g.transform.position.z + body.velocity.z * step);
             }

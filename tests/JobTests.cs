@@ -126,19 +126,25 @@ public class JobTests {
     }
 
     [Fact]
-    public void FourHitsBringTheCrashScreenWithOneAd() {
+    public void FourHitsBringTheCrashScreenWithRestartMenuAndOneAd() {
         Start(1, "1");
         int ads = AdmobAd.Instance().asked.Count;
-        for (int hit = 0; hit < 4; hit++) {
-            Assert.DoesNotContain("MENU", Buttons());
-            UnityEngine.Object.Instantiate(Prefab(1), Car.position, Quaternion.identity);
-            Host.Do("run 2");
+        void Crash() {
+            for (int hit = 0; hit < 4; hit++) {
+                Assert.DoesNotContain("MENU", Buttons());
+                UnityEngine.Object.Instantiate(Prefab(1), Car.position, Quaternion.identity);
+                Host.Do("run 2");
+            }
+            Assert.Equal(new[] { "RESTART", "MENU" }, Buttons());
         }
-        Assert.Equal(new[] { "RESTART", "MENU" }, Buttons());
+        Crash();
         Assert.Equal(new[] { "ShowInterstitialAd" }, AdmobAd.Instance().asked.Skip(ads));
         Press("RESTART");
         Assert.Equal("1", Application.loadedLevelName);
         Assert.Contains(Engine.drawn, d => d.text == "3");
+        Crash();
+        Press("MENU");
+        Assert.Equal("Menu2", Application.loadedLevelName);
     }
 
     [Fact]
