@@ -53,7 +53,7 @@ public static class Host {
             case "run": frames = int.Parse(w[1]); break;
         }
         for (int i = 0; i < frames; i++) Frame();
-        if (touch == null && w.FirstOrDefault() is "up" or "tap") Frame();
+        if (w.FirstOrDefault() is "up" or "tap") Frame();
         var text = new StringBuilder();
         if (w.FirstOrDefault() == "objects")
             foreach (var g in Engine.objects) {
