@@ -22,6 +22,7 @@ public static class Host {
         Screen.height = 720;
         Application.persistentDataPath = Path.GetFullPath(data);
         Input.acceleration = Vector3.zero;
+        Time.timeScale = 1;
         touch = null;
         bool multiplayer = args.Length == 3;
         if (multiplayer) {

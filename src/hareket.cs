@@ -69,7 +69,7 @@ public class hareket : MonoBehaviour {
 					sayi=222;
 					continue;}
 				if(dokulan.position.x > Screen.width-Screen.height/120*19 && dokulan.position.x < Screen.width-Screen.height/30 && dokulan.position.y>Screen.height-Screen.height/120*19 && dokulan.position.y < Screen.height-Screen.height/30){
-					pausemi=true;
+					pausemi=true;Time.timeScale=0;
 					continue;}
 				if(dokulan.position.x > Screen.width-Screen.height/120*38  && dokulan.position.x < Screen.width-Screen.height/120*23 && dokulan.position.y>Screen.height-Screen.height/120*19 && dokulan.position.y < Screen.height-Screen.height/30){
 					if(hangikamera==0){diskamera.active=false;ickamera.active=true;hangikamera=1;AdmobAd.Instance().ShowBannerAd();}

@@ -141,6 +141,7 @@ public class hareketmultiplayer : MonoBehaviour
                                     if (touch.position.y < Screen.height - (Screen.height / 30))
                                     {
                                         pausemi = true;
+                                        Time.timeScale = 0;
                                         break;
                                     }
                                 }

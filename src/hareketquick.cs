@@ -130,6 +130,7 @@ public class hareketquick : MonoBehaviour
                                     if (touch.position.y < Screen.height - (Screen.height / 30))
                                     {
                                         pausemi = true;
+                                        Time.timeScale = 0;
                                         break;
                                     }
                                 }

@@ -299,7 +299,7 @@ namespace UnityEngine {
             scenes[name]();
         }
 
-        // One frame, with a fixed step of 0.02 s scaled by Time.timeScale.
+        // One frame, with a fixed step of 0.02 s scaled by Time.timeScale; at a time scale of 0 no fixed step runs.
         public static void Frame() {
             float step = 0.02f * Time.timeScale;
             time += step;
@@ -307,8 +307,10 @@ namespace UnityEngine {
                 s.started = true;
                 s.Call("Start");
             }
-            foreach (var s in Scripts(true)) s.Call("FixedUpdate");
-            Physics.Step(step);
+            if (step > 0) {
+                foreach (var s in Scripts(true)) s.Call("FixedUpdate");
+                Physics.Step(step);
+            }
             foreach (var s in Scripts(true)) s.Call("Update");
             foreach (var s in Scripts(true)) s.Resume();
             foreach (var s in Scripts(true)) s.Call("LateUpdate");

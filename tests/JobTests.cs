@@ -114,15 +114,24 @@ public class JobTests {
     }
 
     [Fact]
-    public void PauseButtonGivesRestartResumeAndMenu() {
-        Start(1, "1");
-        Host.Do("tap 1200 60");
-        Assert.Equal(new[] { "RESTART", "RESUME", "MENU" }, Buttons());
-        Press("RESUME");
-        Assert.Contains(Engine.drawn, d => d.text == "pauseicon");
-        Host.Do("tap 1200 60");
-        Press("MENU");
-        Assert.Equal("Menu2", Application.loadedLevelName);
+    public void PauseButtonStopsTheRaceBehindRestartResumeAndMenu() {
+        foreach (var args in new[] { new[] { "1" }, new[] { "clioquick" }, new[] { "3", "ROOM", "ME" } }) {
+            Start(1, args);
+            Host.Do("down 1160 600");
+            Host.Do("run 20");
+            Host.Do("tap 1200 60");
+            Assert.Equal(new[] { "RESTART", "RESUME", "MENU" }, Buttons());
+            float z = Car.position.z;
+            Host.Do("run 20");
+            Assert.Equal(z, Car.position.z);
+            Press("RESUME");
+            Assert.Contains(Engine.drawn, d => d.text == "pauseicon");
+            Host.Do("run 5");
+            Assert.True(Car.position.z > z);
+            Host.Do("tap 1200 60");
+            Press("MENU");
+            Assert.Equal("Menu2", Application.loadedLevelName);
+        }
     }
 
     [Fact]
