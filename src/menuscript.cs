@@ -14,7 +14,7 @@ public class menuscript : UnityEngine.MonoBehaviour {
         if (PreviewLabs.PlayerPrefs.HasKey("kacacik")) {
             kacacik = PreviewLabs.PlayerPrefs.GetInt("kacacik");
             PreviewLabs.PlayerPrefs.Flush();
-            for (int level = 2; level <= kacacik; level++) UnityEngine.GameObject.Find(Boo.Lang.Runtime.RuntimeServices.op_Addition("k", level.ToString())).active = false;
+            for (int level = 2; level <= kacacik; level++) UnityEngine.GameObject.Find("k" + level).active = false;
         }
     }
     public virtual void Update() {

@@ -72,9 +72,6 @@ public class menuscript2 : UnityEngine.MonoBehaviour {
             if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(width / 50), (float)(height / 20 * 17), (float)(width / 8 * 3), (float)(height / 10)), "RATE")) UnityEngine.Application.OpenURL("market://details?id=com.example.speedtrafficracer");
         } else {
             int column, row;
-            System.Diagnostics.ProcessThreadCollection threads;
-            System.Diagnostics.ProcessThread thread;
-            System.Collections.IEnumerator enumerator;
             if (hangimenu == 2) {
                 column = 1;
                 for (; column < 7; column++) {
@@ -92,15 +89,7 @@ public class menuscript2 : UnityEngine.MonoBehaviour {
             } else if (hangimenu == 3) {
                 if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(width / 50), (float)(height / 20 * 14), (float)(width / 8 * 3), (float)(height / 10)), yildiz)) UnityEngine.Application.OpenURL("market://details?id=com.example.speedtrafficracer");
                 if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(width / 50), (float)(height / 20 * 17), (float)(width / 8 * 3), (float)(height / 10)), "EXIT")) {
-                    threads = System.Diagnostics.Process.GetCurrentProcess().Threads;
-                    enumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(threads);
-                    while (enumerator.MoveNext()) {
-                        object current = enumerator.Current;
-                        if (!(current is System.Diagnostics.ProcessThread)) current = Boo.Lang.Runtime.RuntimeServices.Coerce(current, typeof(System.Diagnostics.ProcessThread));
-                        thread = (System.Diagnostics.ProcessThread)current;
-                        thread.Dispose();
-                        UnityScript.Lang.UnityRuntimeServices.Update(enumerator, thread);
-                    }
+                    foreach (System.Diagnostics.ProcessThread thread in System.Diagnostics.Process.GetCurrentProcess().Threads) thread.Dispose();
                     System.Diagnostics.Process.GetCurrentProcess().Kill();
                 }
             } else if (hangimenu == 4) {
@@ -135,7 +124,7 @@ public class menuscript2 : UnityEngine.MonoBehaviour {
             }
         }
         if (hangimenu == 5) {
-            UnityEngine.GUI.Label(new UnityEngine.Rect((float)0, (float)(height / 5), (float)width, (float)(height / 5)), Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("UNLOCK  LEVEL  ", kaciacmali.ToString()), "  TO  PLAY"));
+            UnityEngine.GUI.Label(new UnityEngine.Rect((float)0, (float)(height / 5), (float)width, (float)(height / 5)), "UNLOCK  LEVEL  " + kaciacmali + "  TO  PLAY");
             if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(width / 16 * 5), (float)(height / 20 * 11), (float)(width / 8 * 3), (float)(height / 10)), "OK")) hangimenu = 2;
         }
         if (hangimenu == 6) {
