@@ -11,7 +11,7 @@ public class aracolusturma : UnityEngine.MonoBehaviour {
     }
     public virtual void Update() {
         if (nokta - araba.transform.position.z < 200) {
-            UnityEngine.Object.Instantiate(araclar[rastgele.Next(araclar.Length)], new UnityEngine.Vector3(seritler[rastgele.Next(seritler.Length)], (float)0, (float)nokta), UnityEngine.Quaternion.identity);
+            UnityEngine.Object.Instantiate(araclar[rastgele.Next(araclar.Length)], new UnityEngine.Vector3(seritler[rastgele.Next(seritler.Length)], 0, nokta), UnityEngine.Quaternion.identity);
             nokta += 50;
         }
     }

@@ -20,16 +20,9 @@ public class menuscript : UnityEngine.MonoBehaviour {
     public virtual void Update() {
         if (UnityEngine.Input.touchCount > 0) {
             if (deger == 0) {
-                UnityEngine.RaycastHit emptyHit;
-                emptyHit = default(UnityEngine.RaycastHit);
-                UnityEngine.RaycastHit hit = emptyHit;
-                float touchX = UnityEngine.Input.GetTouch(0).position.x;
-                UnityEngine.Vector3 touchPoint;
-                UnityEngine.Ray ray;
+                UnityEngine.RaycastHit hit;
                 UnityEngine.Touch touch = UnityEngine.Input.GetTouch(0);
-                UnityEngine.Vector2 touchPosition = touch.position;
-                touchPoint = new UnityEngine.Vector3(touchX, touchPosition.y, (float)0);
-                ray = hangikamera.ScreenPointToRay(touchPoint);
+                UnityEngine.Ray ray = hangikamera.ScreenPointToRay(new UnityEngine.Vector3(touch.position.x, touch.position.y, 0));
                 if (UnityEngine.Physics.Raycast(ray, out hit, 3000f)) {
                     if (hangikamera == kamera1) {
                         if (hit.collider.gameObject.name == "campaign") {
@@ -50,7 +43,7 @@ public class menuscript : UnityEngine.MonoBehaviour {
                             kamera2.active = false;
                         } else if (hit.collider.gameObject.transform.localScale.z == 0.18f) {
                             loading = true;
-                            UnityEngine.Application.LoadLevel(hit.collider.gameObject.name.ToString());
+                            UnityEngine.Application.LoadLevel(hit.collider.gameObject.name);
                         }
                     }
                 }
@@ -64,7 +57,7 @@ public class menuscript : UnityEngine.MonoBehaviour {
         UnityEngine.GUI.skin = guiSkin;
         int width = UnityEngine.Screen.width;
         int height = UnityEngine.Screen.height;
-        if (loading) UnityEngine.GUI.Box(new UnityEngine.Rect((float)0, (float)0, (float)width, (float)height), "LOADING");
+        if (loading) UnityEngine.GUI.Box(new UnityEngine.Rect(0, 0, width, height), "LOADING");
     }
     public virtual void Main() {
     }

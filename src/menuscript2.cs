@@ -66,74 +66,71 @@ public class menuscript2 : UnityEngine.MonoBehaviour {
         UnityEngine.GUI.skin = guiSkin;
         int width = UnityEngine.Screen.width;
         int height = UnityEngine.Screen.height;
-        if (hangimenu == 0) UnityEngine.GUI.Label(new UnityEngine.Rect((float)0, (float)(height / 5), (float)width, (float)(height / 5)), "Tap to Play"); else if (hangimenu == 1) {
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(width / 50), (float)(height / 20 * 11), (float)(width / 8 * 3), (float)(height / 10)), "QUICK RACE")) hangimenu = 4;
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(width / 50), (float)(height / 20 * 14), (float)(width / 8 * 3), (float)(height / 10)), "CAMPAIGN")) hangimenu = 2;
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(width / 50), (float)(height / 20 * 17), (float)(width / 8 * 3), (float)(height / 10)), "RATE")) UnityEngine.Application.OpenURL("market://details?id=com.example.speedtrafficracer");
+        if (hangimenu == 0) UnityEngine.GUI.Label(new UnityEngine.Rect(0, height / 5, width, height / 5), "Tap to Play"); else if (hangimenu == 1) {
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(width / 50, height / 20 * 11, width / 8 * 3, height / 10), "QUICK RACE")) hangimenu = 4;
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(width / 50, height / 20 * 14, width / 8 * 3, height / 10), "CAMPAIGN")) hangimenu = 2;
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(width / 50, height / 20 * 17, width / 8 * 3, height / 10), "RATE")) UnityEngine.Application.OpenURL("market://details?id=com.example.speedtrafficracer");
         } else {
-            int column, row;
             if (hangimenu == 2) {
-                column = 1;
-                for (; column < 7; column++) {
-                    row = 1;
-                    for (; row < 6; row++) {
+                for (int column = 1; column < 7; column++) {
+                    for (int row = 1; row < 6; row++) {
                         if (column + (row - 1) * 6 <= kacacik) {
-                            if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(width / 19 * column + width / 19 * 2 * (column - 1)), (float)(height / 16 * row + height / 16 * 2 * (row - 1) + height / 16), (float)(width / 19 * 2), (float)(height / 16 * 2)), (column + (row - 1) * 6).ToString())) {
+                            if (UnityEngine.GUI.Button(new UnityEngine.Rect(width / 19 * column + width / 19 * 2 * (column - 1), height / 16 * row + height / 16 * 2 * (row - 1) + height / 16, width / 19 * 2, height / 16 * 2), (column + (row - 1) * 6).ToString())) {
                                 UnityEngine.Application.LoadLevel((column + (row - 1) * 6).ToString());
                             }
                         } else if (column + (row - 1) * 6 > kacacik) {
-                            if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(width / 19 * column + width / 19 * 2 * (column - 1)), (float)(height / 16 * row + height / 16 * 2 * (row - 1) + height / 16), (float)(width / 19 * 2), (float)(height / 16 * 2)), kilit)) {}
+                            if (UnityEngine.GUI.Button(new UnityEngine.Rect(width / 19 * column + width / 19 * 2 * (column - 1), height / 16 * row + height / 16 * 2 * (row - 1) + height / 16, width / 19 * 2, height / 16 * 2), kilit)) {}
                         }
                     }
                 }
             } else if (hangimenu == 3) {
-                if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(width / 50), (float)(height / 20 * 14), (float)(width / 8 * 3), (float)(height / 10)), yildiz)) UnityEngine.Application.OpenURL("market://details?id=com.example.speedtrafficracer");
-                if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(width / 50), (float)(height / 20 * 17), (float)(width / 8 * 3), (float)(height / 10)), "EXIT")) {
+                if (UnityEngine.GUI.Button(new UnityEngine.Rect(width / 50, height / 20 * 14, width / 8 * 3, height / 10), yildiz)) UnityEngine.Application.OpenURL("market://details?id=com.example.speedtrafficracer");
+                if (UnityEngine.GUI.Button(new UnityEngine.Rect(width / 50, height / 20 * 17, width / 8 * 3, height / 10), "EXIT")) {
                     foreach (System.Diagnostics.ProcessThread thread in System.Diagnostics.Process.GetCurrentProcess().Threads) thread.Dispose();
                     System.Diagnostics.Process.GetCurrentProcess().Kill();
                 }
             } else if (hangimenu == 4) {
-                if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)((width - height / 7 * 4) / 3), (float)(height / 7), (float)(height / 7 * 2), (float)(height / 7 * 2)), clio)) UnityEngine.Application.LoadLevel("clioquick");
+                if (UnityEngine.GUI.Button(new UnityEngine.Rect((width - height / 7 * 4) / 3, height / 7, height / 7 * 2, height / 7 * 2), clio)) UnityEngine.Application.LoadLevel("clioquick");
                 if (camaroacikmi) {
-                    if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)((width - height / 7 * 4) / 3 * 2 + height / 7 * 2), (float)(height / 7), (float)(height / 7 * 2), (float)(height / 7 * 2)), camaro)) UnityEngine.Application.LoadLevel("camaroquick");
+                    if (UnityEngine.GUI.Button(new UnityEngine.Rect((width - height / 7 * 4) / 3 * 2 + height / 7 * 2, height / 7, height / 7 * 2, height / 7 * 2), camaro)) UnityEngine.Application.LoadLevel("camaroquick");
                 } else {
-                    if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)((width - height / 7 * 4) / 3 * 2 + height / 7 * 2), (float)(height / 7), (float)(height / 7 * 2), (float)(height / 7 * 2)), kilit)) {
+                    if (UnityEngine.GUI.Button(new UnityEngine.Rect((width - height / 7 * 4) / 3 * 2 + height / 7 * 2, height / 7, height / 7 * 2, height / 7 * 2), kilit)) {
                         kaciacmali = 7;
                         hangimenu = 5;
                     }
-                    UnityEngine.GUI.Label(new UnityEngine.Rect((float)((width - height / 7 * 4) / 3 * 2 + height / 7 * 2), (float)(height / 7), (float)(height / 7 * 2), (float)(height / 7 * 2)), camaro);
+                    UnityEngine.GUI.Label(new UnityEngine.Rect((width - height / 7 * 4) / 3 * 2 + height / 7 * 2, height / 7, height / 7 * 2, height / 7 * 2), camaro);
                 }
                 if (lamboacikmi) {
-                    if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)((width - height / 7 * 4) / 3), (float)(height / 7 * 4), (float)(height / 7 * 2), (float)(height / 7 * 2)), lambo)) UnityEngine.Application.LoadLevel("lamboquick");
+                    if (UnityEngine.GUI.Button(new UnityEngine.Rect((width - height / 7 * 4) / 3, height / 7 * 4, height / 7 * 2, height / 7 * 2), lambo)) UnityEngine.Application.LoadLevel("lamboquick");
                 } else {
-                    if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)((width - height / 7 * 4) / 3), (float)(height / 7 * 4), (float)(height / 7 * 2), (float)(height / 7 * 2)), kilit)) {
+                    if (UnityEngine.GUI.Button(new UnityEngine.Rect((width - height / 7 * 4) / 3, height / 7 * 4, height / 7 * 2, height / 7 * 2), kilit)) {
                         kaciacmali = 13;
                         hangimenu = 5;
                     }
-                    UnityEngine.GUI.Label(new UnityEngine.Rect((float)((width - height / 7 * 4) / 3), (float)(height / 7 * 4), (float)(height / 7 * 2), (float)(height / 7 * 2)), lambo);
+                    UnityEngine.GUI.Label(new UnityEngine.Rect((width - height / 7 * 4) / 3, height / 7 * 4, height / 7 * 2, height / 7 * 2), lambo);
                 }
                 if (otobusacikmi) {
-                    if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)((width - height / 7 * 4) / 3 * 2 + height / 7 * 2), (float)(height / 7 * 4), (float)(height / 7 * 2), (float)(height / 7 * 2)), otobus)) UnityEngine.Application.LoadLevel("otobusquick");
+                    if (UnityEngine.GUI.Button(new UnityEngine.Rect((width - height / 7 * 4) / 3 * 2 + height / 7 * 2, height / 7 * 4, height / 7 * 2, height / 7 * 2), otobus)) UnityEngine.Application.LoadLevel("otobusquick");
                 } else {
-                    if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)((width - height / 7 * 4) / 3 * 2 + height / 7 * 2), (float)(height / 7 * 4), (float)(height / 7 * 2), (float)(height / 7 * 2)), kilit)) {
+                    if (UnityEngine.GUI.Button(new UnityEngine.Rect((width - height / 7 * 4) / 3 * 2 + height / 7 * 2, height / 7 * 4, height / 7 * 2, height / 7 * 2), kilit)) {
                         kaciacmali = 19;
                         hangimenu = 5;
                     }
-                    UnityEngine.GUI.Label(new UnityEngine.Rect((float)((width - height / 7 * 4) / 3 * 2 + height / 7 * 2), (float)(height / 7 * 4), (float)(height / 7 * 2), (float)(height / 7 * 2)), otobus);
+                    UnityEngine.GUI.Label(new UnityEngine.Rect((width - height / 7 * 4) / 3 * 2 + height / 7 * 2, height / 7 * 4, height / 7 * 2, height / 7 * 2), otobus);
                 }
             }
         }
         if (hangimenu == 5) {
-            UnityEngine.GUI.Label(new UnityEngine.Rect((float)0, (float)(height / 5), (float)width, (float)(height / 5)), "UNLOCK  LEVEL  " + kaciacmali + "  TO  PLAY");
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(width / 16 * 5), (float)(height / 20 * 11), (float)(width / 8 * 3), (float)(height / 10)), "OK")) hangimenu = 2;
+            UnityEngine.GUI.Label(new UnityEngine.Rect(0, height / 5, width, height / 5), "UNLOCK  LEVEL  " + kaciacmali + "  TO  PLAY");
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(width / 16 * 5, height / 20 * 11, width / 8 * 3, height / 10), "OK")) hangimenu = 2;
         }
         if (hangimenu == 6) {
             UnityEngine.GUI.skin = guiSkin2;
-            UnityEngine.GUI.DrawTexture(new UnityEngine.Rect((float)0, (float)0, (float)(width / 8 * 7), (float)height), reklam, UnityEngine.ScaleMode.StretchToFill, true, 10f);
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)0, (float)0, (float)(width / 8 * 7), (float)height), string.Empty)) {
+            UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0, 0, width / 8 * 7, height), reklam, UnityEngine.ScaleMode.StretchToFill, true, 10f);
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(0, 0, width / 8 * 7, height), string.Empty)) {
                 reklamacilsin = false;
                 UnityEngine.Application.OpenURL("market://details?id=com.example.busdrivingsimulator");
-            } else if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(width / 8 * 7), (float)(height - width / 8), (float)(width / 8), (float)(width / 8)), carpi)) {
+            } else if (UnityEngine.GUI.Button(new UnityEngine.Rect(width / 8 * 7, height - width / 8, width / 8, width / 8), carpi)) {
                 reklamacilsin = false;
                 hangimenu = 0;
             }

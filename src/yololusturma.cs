@@ -9,7 +9,7 @@ public class yololusturma : UnityEngine.MonoBehaviour {
     }
     public virtual void Update() {
         if (nokta - araba.transform.position.z < 300) {
-            UnityEngine.Object.Instantiate(yol, new UnityEngine.Vector3((float)0, (float)0, (float)(nokta + 200)), UnityEngine.Quaternion.identity);
+            UnityEngine.Object.Instantiate(yol, new UnityEngine.Vector3(0, 0, nokta + 200), UnityEngine.Quaternion.identity);
             nokta += 200;
         }
     }
