@@ -133,17 +133,17 @@ public class hareket : MonoBehaviour {
 			GUI.Box(new Rect(0,0,i,b),"");
 			
 			if(PreviewLabs.PlayerPrefs.HasKey("kacacik")){
-				if(PreviewLabs.PlayerPrefs.GetInt("kacacik")==int.Parse(Application.loadedLevelName.ToString())){
-					PreviewLabs.PlayerPrefs.SetInt("kacacik",int.Parse(Application.loadedLevelName.ToString())+1);
+				if(PreviewLabs.PlayerPrefs.GetInt("kacacik")==int.Parse(Application.loadedLevelName)){
+					PreviewLabs.PlayerPrefs.SetInt("kacacik",int.Parse(Application.loadedLevelName)+1);
 					PreviewLabs.PlayerPrefs.Flush();
 				}
 			}
 			else{
-				PreviewLabs.PlayerPrefs.SetInt("kacacik",int.Parse(Application.loadedLevelName.ToString())+1);
+				PreviewLabs.PlayerPrefs.SetInt("kacacik",int.Parse(Application.loadedLevelName)+1);
 				PreviewLabs.PlayerPrefs.Flush();
 			}
 			if(GUI.Button (new Rect (i/3, b/10+50, i/3, b/10),"NEXT")) {
-				Application.LoadLevel((int.Parse(Application.loadedLevelName.ToString())+1).ToString());
+				Application.LoadLevel((int.Parse(Application.loadedLevelName)+1).ToString());
 			}
 			if(GUI.Button (new Rect (i/3, b/10*3+50, i/3, b/10), yildiz)) {
 				Application.OpenURL("market://details?id=com.example.speedracer");
@@ -164,7 +164,7 @@ public class hareket : MonoBehaviour {
 			GUI.Box(new Rect(0,0,i,b),"");
 			if(GUI.Button (new Rect (i/3, b/10+50, i/3, b/10),"RESTART")) {
 				Time.timeScale=1;
-				Application.LoadLevel(Application.loadedLevelName.ToString());
+				Application.LoadLevel(Application.loadedLevelName);
 			}
 			if(GUI.Button (new Rect (i/3, b/10*3+50, i/3, b/10),"MENU")) {
 
@@ -176,7 +176,7 @@ public class hareket : MonoBehaviour {
 			GUI.Box(new Rect(0,0,i,b),"");
 			if(GUI.Button (new Rect (i/3, b/10+50, i/3, b/10),"RESTART")) {
 				Time.timeScale=1;
-				Application.LoadLevel(Application.loadedLevelName.ToString());
+				Application.LoadLevel(Application.loadedLevelName);
 			}
 			if(GUI.Button (new Rect (i/3, b/10*3+50, i/3, b/10),"RESUME")) {
 				pausemi=false;

@@ -270,7 +270,7 @@ public class hareketmultiplayer : MonoBehaviour
 
         script.direksiyon(-(double)androidinput.z / ((rigidbody.velocity.magnitude) / 12));
 
-        float direksiyonaciN = (float)androidinput.z * 180;
+        float direksiyonaciN = androidinput.z * 180;
 
         Vector3 direksiyonaci = direksiyon.transform.localEulerAngles;
         direksiyonaci.z = direksiyonaciN;
@@ -304,15 +304,15 @@ public class hareketmultiplayer : MonoBehaviour
 
             if (PreviewLabs.PlayerPrefs.HasKey("kacacik"))
             {
-                if (PreviewLabs.PlayerPrefs.GetInt("kacacik") == int.Parse(Application.loadedLevelName.ToString()))
+                if (PreviewLabs.PlayerPrefs.GetInt("kacacik") == int.Parse(Application.loadedLevelName))
                 {
-                    PreviewLabs.PlayerPrefs.SetInt("kacacik", int.Parse(Application.loadedLevelName.ToString()) + 1);
+                    PreviewLabs.PlayerPrefs.SetInt("kacacik", int.Parse(Application.loadedLevelName) + 1);
                     PreviewLabs.PlayerPrefs.Flush();
                 }
             }
             else
             {
-                PreviewLabs.PlayerPrefs.SetInt("kacacik", int.Parse(Application.loadedLevelName.ToString()) + 1);
+                PreviewLabs.PlayerPrefs.SetInt("kacacik", int.Parse(Application.loadedLevelName) + 1);
                 PreviewLabs.PlayerPrefs.Flush();
             }
 
@@ -320,7 +320,7 @@ public class hareketmultiplayer : MonoBehaviour
             if (GUI.Button(new Rect(x / 3, y / 10 + 50, x / 3, y / 10), "NEXT"))
             {
                 reklamgoster();
-                Application.LoadLevel((int.Parse(Application.loadedLevelName.ToString()) + 1).ToString());
+                Application.LoadLevel((int.Parse(Application.loadedLevelName) + 1).ToString());
             }
 
             if (GUI.Button(new Rect(x / 3, y / 10 * 3 + 50, x / 3, y / 10), yildiz))
@@ -363,7 +363,7 @@ public class hareketmultiplayer : MonoBehaviour
                 reklamgoster();
 
                 Time.timeScale = 1;
-                Application.LoadLevel(Application.loadedLevelName.ToString());
+                Application.LoadLevel(Application.loadedLevelName);
 
             }
 
@@ -382,7 +382,7 @@ public class hareketmultiplayer : MonoBehaviour
             {
                 reklamgoster();
                 Time.timeScale = 1;
-                Application.LoadLevel(Application.loadedLevelName.ToString());
+                Application.LoadLevel(Application.loadedLevelName);
 
             }
 

@@ -260,7 +260,7 @@ public class hareketquick : MonoBehaviour
 
         script.direksiyon(-(double)androidinput.z / ((rigidbody.velocity.magnitude) / 12));
 
-        float direksiyonaciN = (float)androidinput.z * 180;
+        float direksiyonaciN = androidinput.z * 180;
 
         Vector3 direksiyonaci = direksiyon.transform.localEulerAngles;
         direksiyonaci.z = direksiyonaciN;
@@ -292,7 +292,7 @@ public class hareketquick : MonoBehaviour
 
             if (GUI.Button(new Rect(x / 3, y / 10 + 50, x / 3, y / 10), "NEXT"))
             {
-                Application.LoadLevel((int.Parse(Application.loadedLevelName.ToString()) + 1).ToString());
+                Application.LoadLevel((int.Parse(Application.loadedLevelName) + 1).ToString());
             }
 
             if (GUI.Button(new Rect(x / 3, y / 10 * 3 + 50, x / 3, y / 10), yildiz))
@@ -331,7 +331,7 @@ public class hareketquick : MonoBehaviour
             if (GUI.Button(new Rect(x / 3, y / 10 + 50, x / 3, y / 10), "RESTART"))
             {
                 Time.timeScale = 1;
-                Application.LoadLevel(Application.loadedLevelName.ToString());
+                Application.LoadLevel(Application.loadedLevelName);
 
             }
 
@@ -349,7 +349,7 @@ public class hareketquick : MonoBehaviour
             if (GUI.Button(new Rect(x / 3, y / 10 + 50, x / 3, y / 10), "RESTART"))
             {
                 Time.timeScale = 1;
-                Application.LoadLevel(Application.loadedLevelName.ToString());
+                Application.LoadLevel(Application.loadedLevelName);
 
             }
 
