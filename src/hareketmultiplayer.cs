@@ -270,10 +270,10 @@ public class hareketmultiplayer : MonoBehaviour
 
         script.direksiyon(-(double)androidinput.z / ((rigidbody.velocity.magnitude) / 12));
 
-        float direksiyonaciN = androidinput.z * 180;
+        float angle = androidinput.z * 180;
 
         Vector3 direksiyonaci = direksiyon.transform.localEulerAngles;
-        direksiyonaci.z = direksiyonaciN;
+        direksiyonaci.z = angle;
         direksiyon.transform.localEulerAngles = direksiyonaci;
 
     }

@@ -260,10 +260,10 @@ public class hareketquick : MonoBehaviour
 
         script.direksiyon(-(double)androidinput.z / ((rigidbody.velocity.magnitude) / 12));
 
-        float direksiyonaciN = androidinput.z * 180;
+        float angle = androidinput.z * 180;
 
         Vector3 direksiyonaci = direksiyon.transform.localEulerAngles;
-        direksiyonaci.z = direksiyonaciN;
+        direksiyonaci.z = angle;
         direksiyon.transform.localEulerAngles = direksiyonaci;
 
     }

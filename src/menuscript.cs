@@ -4,7 +4,7 @@ public class menuscript : UnityEngine.MonoBehaviour {
     public UnityEngine.Camera kamera2;
     public UnityEngine.Camera kamera3;
     private UnityEngine.Camera hangikamera;
-    private int deger;
+    private int bikere;
     private int kacacik;
     private bool loading;
     public UnityEngine.GUISkin guiSkin;
@@ -19,7 +19,7 @@ public class menuscript : UnityEngine.MonoBehaviour {
     }
     public virtual void Update() {
         if (UnityEngine.Input.touchCount > 0) {
-            if (deger == 0) {
+            if (bikere == 0) {
                 UnityEngine.RaycastHit hit;
                 UnityEngine.Touch touch = UnityEngine.Input.GetTouch(0);
                 UnityEngine.Ray ray = hangikamera.ScreenPointToRay(new UnityEngine.Vector3(touch.position.x, touch.position.y, 0));
@@ -47,10 +47,10 @@ public class menuscript : UnityEngine.MonoBehaviour {
                         }
                     }
                 }
-                deger = 1;
+                bikere = 1;
             }
         } else {
-            deger = 0;
+            bikere = 0;
         }
     }
     public virtual void OnGUI() {
